@@ -163,7 +163,7 @@ namespace gardano
             if (RengaStyles != null)
             {
                 // Вещь
-                foreach (var styleId in RengaStyles.GetIds())
+                foreach (int styleId in RengaStyles.GetIds())
                 {
                     RengaStyle = RengaStyles.GetById(styleId);
                     if (RengaStyle != null)

@@ -16,6 +16,10 @@ namespace gardano
         private Renga.IAction openCoverAction;
         private Renga.IAction closeCoverAction;
         private Renga.IApplication app;
+        private List<Renga.ActionEventSource> m_eventSources;
+        private Renga.SelectionEventSource m_selectionEventSource;
+        private Renga.ActionEventSource m_OpenCoverSource;
+        private Renga.ActionEventSource m_CloseCoverSource;
         public bool Initialize(string pluginFolder)
         {
             app = new Renga.Application();
