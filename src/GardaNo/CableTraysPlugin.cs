@@ -32,6 +32,7 @@ namespace gardano
             Renga.ISplitButton mainButton = ui.CreateSplitButton(this.CreateAction(ui, "Кабельные лотки и крепления"));
             mainButton.AddAction(this.CreateSettingsAction(ui, "Настройки расширения"));
             mainButton.AddAction(this.CreateAddPropertiesAction(ui, "Добавить (обновить) свойства"));
+            mainButton.AddAction(this.CreateUploadAction(ui, "Выгрузить данные в базу"));
 
 
 
