@@ -29,7 +29,7 @@ namespace Renga
     public class UI : IUI
     {
         // Панели, добавленные расширением: имя панели и её кнопки
-        public List<KeyValuePair<string, UIPanelExtension>> Panels { get; } = new List<KeyValuePair<string, UIPanelExtension>>();
+        private readonly List<KeyValuePair<string, UIPanelExtension>> Panels = new List<KeyValuePair<string, UIPanelExtension>>();
 
         // Все действия на панелях по порядку: панель и действие
         public List<KeyValuePair<string, Action>> Actions()

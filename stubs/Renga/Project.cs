@@ -60,8 +60,6 @@ namespace Renga
 
         internal static object ParseValue(string text, Type type)
         {
-            if (type == typeof(string))
-                return text;
             return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
         }
 
