@@ -47,6 +47,10 @@ namespace gardano
             SetParameter(10, "С крышкой", false);
 
             Assert.Equal(new[] { "К-100|0|1|1", "КЛ-100|0|2|1", "КЛ-200_F5|0|1|1", "ЛП-100х50|1.5|3|2.5", "ЛП-200х50_F5|1.2|1|1", "П-200|0|6|6" }, Report());
+
+            // строка крышек записана по коду лотка с маркой F5, как при выгрузке
+            Harness.Query("INSERT INTO TbCableTrayCovers VALUES('ЛП-200х50_F5', 'КЛ-200_F5', '', 2)");
+            Assert.Contains("КЛ-200_F5|0|2|2", Report());
         }
 
         [Fact]

@@ -348,11 +348,14 @@ namespace gardano
                             // Код типоразмера крышки                        
                             CoverObj.Code = (string)CurrentTray.GetStylePropertyValueByIdS(settings.CoversPropertyIdS, Project);
 
+                            // код лотка для поиска крышек: в базе он записан с маркой сборки, как при выгрузке
+                            string coverTrayCode = CurrentTray.Code;
                             if (!string.IsNullOrEmpty(F5AssemblyMarkValue) && !string.Equals(F5AssemblyMarkValue, "Нет", StringComparison.OrdinalIgnoreCase))
                             {
                                 CoverObj.Code = CoverObj.Code + '_' + F5AssemblyMarkValue;
+                                coverTrayCode = CurrentTray.Code + '_' + F5AssemblyMarkValue;
                             }
-                            long covercount = GetCountCovers(CurrentTray.Code, CoverObj.Code);
+                            long covercount = GetCountCovers(coverTrayCode, CoverObj.Code);
                             // Если нашли код типоразмера крышки                        
                             if (CoverObj.Code != "")
                             {
