@@ -204,6 +204,8 @@ namespace gardano
             if (EqStyles != null)
             {
                 Renga.IEntity EqStyle = EqStyles.GetById(StyleID);
+                if (EqStyle == null)
+                    return null;
 
                 var properties = EqStyle as Renga.IPropertyContainer;
 
