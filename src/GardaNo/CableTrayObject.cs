@@ -22,7 +22,7 @@ namespace gardano
         public string Name { get => ModelObject.Name;}
 
         public string Code { get; set; }
-        public string ProductСode { get; set; }
+        public string ProductCode { get; set; }
         public int PartitionsCount { get; set; }
         public double MountingPitch { get; set; }
         private string fName;

@@ -290,43 +290,43 @@ namespace gardano
                     double objectMultiplicator = 1;
                     object currCountObject = CurrentTray.GetStyleParameterValueByName("Длина лотка", Project);
                     object cableTrayTypeObject = CurrentTray.GetStyleParameterValueByName("Тип лотка", Project);
-                    object nonstWpObject = CurrentTray.GetStyleParameterValueByName("Нестандартная секция", Project);
+                    object nonStandardSectionObject = CurrentTray.GetStyleParameterValueByName("Нестандартная секция", Project);
                     
                     if (cableTrayTypeObject != null)
                     {
-                        if (nonstWpObject != null && (bool)nonstWpObject || (string)cableTrayTypeObject == "Пользовательские размеры")
+                        if (nonStandardSectionObject != null && (bool)nonStandardSectionObject || (string)cableTrayTypeObject == "Пользовательские размеры")
                         {                                                        
-                            int srWPSectionLength = 0;
+                            int standardSectionLength = 0;
                             string itemName = (string)CurrentTray.GetStylePropertyValueByName("Наименование", Project); //проверяем, что пользователь не попытался подсунуть лоток вместо секции
                             if (itemName.Contains("лоток") || itemName.Contains("Лоток"))
                             {
                                 if (itemName.Contains("6000"))
                                 {
-                                    srWPSectionLength = 6000;
+                                    standardSectionLength = 6000;
                                 }
                                 else if (itemName.Contains("4000"))
                                 {
-                                    srWPSectionLength = 4000;
+                                    standardSectionLength = 4000;
                                 }
                                 else if (itemName.Contains("3000"))
                                 {
-                                    srWPSectionLength = 3000;
+                                    standardSectionLength = 3000;
                                 }
                                 else if (itemName.Contains("2000"))
                                 {
-                                    srWPSectionLength = 2000;
+                                    standardSectionLength = 2000;
                                 }
                                 else
                                 {
-                                    srWPSectionLength = 0;
+                                    standardSectionLength = 0;
                                 }
                             }
                             if (currCountObject != null)
                             {
                                 double currCount = (double)currCountObject;
-                                if (srWPSectionLength > 0) //если длина определена, то делим смонтированную длину на стандартную
+                                if (standardSectionLength > 0) //если длина определена, то делим смонтированную длину на стандартную
                                 {
-                                    currCount = currCount / srWPSectionLength;
+                                    currCount = currCount / standardSectionLength;
                                 }
                                 objectMultiplicator = currCount;
                             }
@@ -536,11 +536,11 @@ namespace gardano
         }
 
         // тип свойства по его наименованию
-        public PropertyType TypeByName(string objind)
+        public PropertyType TypeByName(string typeName)
         {
             try
             {
-                switch (objind)
+                switch (typeName)
                 {
                     case "Строка":
                         return PropertyType.PropertyType_String;// Тип строки 
@@ -727,8 +727,8 @@ namespace gardano
                         string combiSyst = (string)CurrentTray.GetStylePropertyValueByIdS("{618E91DE-9145-4079-AFCC-416150A8EBF2}", Project);
                         // команда комбинированной системы
                         string combiSystTeam = (string)CurrentTray.GetStylePropertyValueByIdS("{3398CC6A-AEEF-4396-B1D0-485EBF9DD950}", Project);
-                        // комбинированная система
-                        string mesMan = (string)CurrentTray.GetStylePropertyValueByIdS("{03107734-A4A2-4C00-9FD6-7C93149DE315}", Project);
+                        // обозначение
+                        string designation = (string)CurrentTray.GetStylePropertyValueByIdS("{03107734-A4A2-4C00-9FD6-7C93149DE315}", Project);
                         // Код типоразмера крышки                        
                         string coverType = (string)CurrentTray.GetStylePropertyValueByIdS(settings.CoversPropertyIdS, Project);
                         // длина лотка
@@ -755,7 +755,7 @@ namespace gardano
                         cmd.Parameters.AddWithValue("@name", note ?? "");
                         cmd.Parameters.AddWithValue("@combisyst", combiSyst ?? "");
                         cmd.Parameters.AddWithValue("@units", combiSystTeam ?? "");
-                        cmd.Parameters.AddWithValue("@designation", mesMan ?? "");
+                        cmd.Parameters.AddWithValue("@designation", designation ?? "");
                         cmd.Parameters.AddWithValue("@provider", provider);
                         try 
                         { 

@@ -38,22 +38,22 @@ namespace gardano
         private ObjectData[] SPsarray { get; set; }
         private ObjectData[] AF5sarray { get; set; }
 
-        private ObjectData[] srcobjectsarray { get; set; }
+        private ObjectData[] PPsarray { get; set; }
 
         private void FormCTPSettings_Load(object sender, EventArgs e)
         {
 
-            System.Drawing.Rectangle res = System.Windows.Forms.Screen.PrimaryScreen.Bounds;
-            int k = res.Height;
-            if (k > 1080) //расчет коэффициента масштабирования шрифта для больших экранов
+            System.Drawing.Rectangle screen = System.Windows.Forms.Screen.PrimaryScreen.Bounds;
+            int screenHeight = screen.Height;
+            if (screenHeight > 1080) //расчет коэффициента масштабирования шрифта для больших экранов
             {
-                float kk = k / 1080f;
-                cmbCabletray.Font = new System.Drawing.Font("Arial Unicode MS", 8 * kk);
-                cmbPropertyKey.Font = new System.Drawing.Font("Arial Unicode MS", 8 * kk);
-                cmbTrayCovers.Font = new System.Drawing.Font("Arial Unicode MS", 8 * kk);
-                cmbTrayPartitions.Font = new System.Drawing.Font("Arial Unicode MS", 8 * kk);
-                cmbSupports.Font= new System.Drawing.Font("Arial Unicode MS", 8 * kk);
-                cmbAssemblyF5.Font = new System.Drawing.Font("Arial Unicode MS", 8 * kk);
+                float fontScale = screenHeight / 1080f;
+                cmbCabletray.Font = new System.Drawing.Font("Arial Unicode MS", 8 * fontScale);
+                cmbPropertyKey.Font = new System.Drawing.Font("Arial Unicode MS", 8 * fontScale);
+                cmbTrayCovers.Font = new System.Drawing.Font("Arial Unicode MS", 8 * fontScale);
+                cmbTrayPartitions.Font = new System.Drawing.Font("Arial Unicode MS", 8 * fontScale);
+                cmbSupports.Font= new System.Drawing.Font("Arial Unicode MS", 8 * fontScale);
+                cmbAssemblyF5.Font = new System.Drawing.Font("Arial Unicode MS", 8 * fontScale);
             }
         }
 
@@ -195,7 +195,7 @@ namespace gardano
                 ObjectData pdobj = new ObjectData();
                 pdobj.Name = "";
                 pdobj.GuidS = value;
-                ObjectData founddata = Array.Find(srcobjectsarray, x => x.GuidS == pdobj.GuidS);
+                ObjectData founddata = Array.Find(PPsarray, x => x.GuidS == pdobj.GuidS);
 
                 if (founddata != null)
                 {
@@ -308,9 +308,9 @@ namespace gardano
             ObjectData[] sarray3 = SPsarray;
             FillComboboxData(objdata, cmbSupports, sarray3);
 
-            srcobjectsarray = new ObjectData[objdata.Count];
-            objdata.CopyTo(srcobjectsarray, 0);
-            ObjectData[] sarray4 = srcobjectsarray;
+            PPsarray = new ObjectData[objdata.Count];
+            objdata.CopyTo(PPsarray, 0);
+            ObjectData[] sarray4 = PPsarray;
             FillComboboxData(objdata, cmbTrayPartitions, sarray4);
 
             AF5sarray = new ObjectData[styledata.Count];

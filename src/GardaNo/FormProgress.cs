@@ -22,9 +22,9 @@ namespace gardano
 
         public void FillListBox(List<CableTrayObject> data)
         {
-            CableTrayObject[] ids = new CableTrayObject[data.Count];
-            data.CopyTo(ids);
-            CableTrayObject[] values = ids; 
+            CableTrayObject[] trays = new CableTrayObject[data.Count];
+            data.CopyTo(trays);
+            CableTrayObject[] values = trays; 
             lboxData.DataSource = values;
 
         }
