@@ -37,7 +37,6 @@ namespace gardano
 
         public override string ToString()
         {
-            string res = Convert.ToString(PartitionsCount);
             return ModelObject.Name;
         }
 
@@ -48,15 +47,11 @@ namespace gardano
                 Renga.IParameterContainer parameters = ModelObject.GetParameters();
                 if (parameters != null)
                 {
-                    var pContainer = parameters;
-                    if (pContainer != null)
-                    {
-                        var ids = pContainer.GetIds();
-                        var parameterStyleID = pContainer.Get(ids.Get(13));
-                        if (parameterStyleID != null)
-                            return (int)GetParameterValue(parameterStyleID);
-                        return 0;
-                    }
+                    var ids = parameters.GetIds();
+                    var parameterStyleID = parameters.Get(ids.Get(13));
+                    if (parameterStyleID != null)
+                        return (int)GetParameterValue(parameterStyleID);
+                    return 0;
                 }
                 return 0;
             }
@@ -69,22 +64,18 @@ namespace gardano
                 Renga.IParameterContainer parameters = ModelObject.GetParameters();
                 if (parameters != null)
                 {
-                     var pContainer = parameters;
-                    if (pContainer != null)
-                    {
-                        var ids = pContainer.GetIds();
-                        for (int i = 0; i < ids.Count; i++)
+                    var ids = parameters.GetIds();
+                    for (int i = 0; i < ids.Count; i++)
 
+                    {
+                        Guid id = ids.Get(i);
+                        var parameter = parameters.Get(id);
+                        if (parameter != null)
                         {
-                            Guid id = ids.Get(i);
-                            var parameter = pContainer.Get(id);
-                            if (parameter != null)
+                            if (parameter.Definition.Text.Contains("Стиль балки"))
                             {
-                                if (parameter.Definition.Text.Contains("Стиль балки"))
-                                {
-                                    
-                                    return (int)GetParameterValue(parameter);
-                                }
+                                
+                                return (int)GetParameterValue(parameter);
                             }
                         }
                     }
@@ -283,19 +274,14 @@ namespace gardano
             Renga.IParameterContainer parameters = ModelObject.GetParameters();
             if (parameters != null)
             {
-                var pContainer = parameters;
-                if (pContainer != null)
+                var parameter = parameters.Get(ObjectStyleParameterGUID());
+                if (parameter != null)
                 {
-                    var ids = pContainer.GetIds();
-                    var parameter = pContainer.Get(ObjectStyleParameterGUID());
-                    if (parameter != null)
-                    {
-                        var val = GetParameterValue(parameter);
-                        if (val != null)
-                            return (int)val;                        
-                        return 0;                                               
-                    }                    
-                }
+                    var val = GetParameterValue(parameter);
+                    if (val != null)
+                        return (int)val;                        
+                    return 0;                                               
+                }                    
             }
             return 0;
         }
@@ -358,7 +344,6 @@ namespace gardano
             if (Style != null)
             {
                 var styleProperties = Style as Renga.IPropertyContainer;
-                var style_ids = styleProperties.GetIds();
                 var styleProperty = styleProperties.GetS(idS);
                 if (styleProperty != null)
                 {

@@ -499,9 +499,8 @@ namespace gardano
         //открыть все крышки лотков
         public void TraysCoversOpen()
         {
-            IProject rengaProject = RengaApp.Project;
             var activeObjects = (int[])RengaApp.Selection.GetSelectedObjects();
-            var objCollection = rengaProject.Model.GetObjects();
+            var objCollection = RengaApp.Project.Model.GetObjects();
 
             foreach (var objId in activeObjects)
             {
@@ -684,7 +683,7 @@ namespace gardano
                             string[] stringSeparators = new string[] { "\r\n", "\n" };
                             string[] Enumdata = sEnums.Split(stringSeparators, StringSplitOptions.None);
                             if (pType != PropertyType.PropertyType_Undefined && PropGuid != Guid.Empty && objectTypeGuid != Guid.Empty)
-                                CreateStyleProperty(PropGuid, sName, objectTypeGuid, pType, Enumdata.ToArray());
+                                CreateStyleProperty(PropGuid, sName, objectTypeGuid, pType, Enumdata);
                         }
 
                         // Если есть формула, то формируем ее
@@ -797,7 +796,7 @@ namespace gardano
         {
             // Очистим список лотков в проекте
             var cmdDel = new SQLiteCommand("DELETE FROM TbTraysInProject", Connection);
-            var temp = cmdDel.ExecuteNonQuery();
+            cmdDel.ExecuteNonQuery();
             GetData();
             // формируем список лотков, крышек и полок в любом случае
             // Максимальный список получится если все параметры пересекающиеся будут приводить к положительным условиям
@@ -811,7 +810,7 @@ namespace gardano
                     + MountingPitch + ",1, " + CC + ", @projectguid)", Connection);
                 cmd.Parameters.AddWithValue("@code", Cabletraysdata[i].Code ?? "");
                 cmd.Parameters.AddWithValue("@projectguid", ProjectGuidS ?? "");
-                temp = cmd.ExecuteNonQuery();                
+                cmd.ExecuteNonQuery();                
             }
             
             // Формируем крышки
@@ -823,7 +822,7 @@ namespace gardano
                     + Coverstraysdata[i].objCount.ToString()+","+ CC + ",@projectguid)", Connection);
                 cmd.Parameters.AddWithValue("@code", Coverstraysdata[i].Code ?? "");
                 cmd.Parameters.AddWithValue("@projectguid", ProjectGuidS ?? "");
-                temp = cmd.ExecuteNonQuery();
+                cmd.ExecuteNonQuery();
             }
 
             // Формируем полки
@@ -835,7 +834,7 @@ namespace gardano
                     + Partitionsdata[i].objCount.ToString() + "," + CC + ",@projectguid)", Connection);
                 cmd.Parameters.AddWithValue("@code", Partitionsdata[i].Code ?? "");
                 cmd.Parameters.AddWithValue("@projectguid", ProjectGuidS ?? "");
-                temp = cmd.ExecuteNonQuery();
+                cmd.ExecuteNonQuery();
             }
 
         }

@@ -81,10 +81,7 @@ namespace gardano
             }
             set //Guid
             {
-                ObjectData pdobj = new ObjectData();
-                pdobj.Name = "";
-                pdobj.GuidS = value;
-                ObjectData founddata = Array.Find(CTsarray, x => x.GuidS == pdobj.GuidS);
+                ObjectData founddata = Array.Find(CTsarray, x => x.GuidS == value);
             
                 if (founddata!=null)
                 {
@@ -118,10 +115,7 @@ namespace gardano
             }
             set //Guid
             {
-                ObjectData pdobj = new ObjectData();
-                pdobj.Name = "";
-                pdobj.GuidS = value;
-                ObjectData founddata = Array.Find(PKsarray, x => x.GuidS == pdobj.GuidS);
+                ObjectData founddata = Array.Find(PKsarray, x => x.GuidS == value);
 
                 if (founddata != null)
                 {
@@ -155,10 +149,7 @@ namespace gardano
             }
             set //Guid
             {
-                ObjectData pdobj = new ObjectData();
-                pdobj.Name = "";
-                pdobj.GuidS = value;
-                ObjectData founddata = Array.Find(CPsarray, x => x.GuidS == pdobj.GuidS);
+                ObjectData founddata = Array.Find(CPsarray, x => x.GuidS == value);
 
                 if (founddata != null)
                 {
@@ -192,10 +183,7 @@ namespace gardano
             }
             set //Guid
             {
-                ObjectData pdobj = new ObjectData();
-                pdobj.Name = "";
-                pdobj.GuidS = value;
-                ObjectData founddata = Array.Find(PPsarray, x => x.GuidS == pdobj.GuidS);
+                ObjectData founddata = Array.Find(PPsarray, x => x.GuidS == value);
 
                 if (founddata != null)
                 {
@@ -229,10 +217,7 @@ namespace gardano
             }
             set //Guid
             {
-                ObjectData pdobj = new ObjectData();
-                pdobj.Name = "";
-                pdobj.GuidS = value;
-                ObjectData founddata = Array.Find(SPsarray, x => x.GuidS == pdobj.GuidS);
+                ObjectData founddata = Array.Find(SPsarray, x => x.GuidS == value);
 
                 if (founddata != null)
                 {
@@ -266,10 +251,7 @@ namespace gardano
             }
             set //Guid
             {
-                ObjectData pdobj = new ObjectData();
-                pdobj.Name = "";
-                pdobj.GuidS = value;
-                ObjectData founddata = Array.Find(AF5sarray, x => x.GuidS == pdobj.GuidS);
+                ObjectData founddata = Array.Find(AF5sarray, x => x.GuidS == value);
 
                 if (founddata != null)
                 {
@@ -281,8 +263,7 @@ namespace gardano
 
         public void FillComboboxData(List<ObjectData> pdata, System.Windows.Forms.ComboBox cmbBox, ObjectData[] sourcearray)
         {
-            ObjectData[] sarray = sourcearray;
-            cmbBox.DataSource = sarray;
+            cmbBox.DataSource = sourcearray;
             cmbBox.DisplayMember = "Name";
             cmbBox.ValueMember = "GuidS";
         }
@@ -290,33 +271,27 @@ namespace gardano
         {
             PKsarray = new ObjectData[styledata.Count];
             styledata.CopyTo(PKsarray, 0);
-            ObjectData[] sarray = PKsarray;
-            FillComboboxData(styledata, cmbPropertyKey, sarray);
+            FillComboboxData(styledata, cmbPropertyKey, PKsarray);
 
             CTsarray = new ObjectData[styledata.Count];
             styledata.CopyTo(CTsarray, 0);
-            ObjectData[] sarray1 = CTsarray;
-            FillComboboxData(styledata, cmbCabletray, sarray1);
+            FillComboboxData(styledata, cmbCabletray, CTsarray);
 
             CPsarray = new ObjectData[styledata.Count];
             styledata.CopyTo(CPsarray, 0);
-            ObjectData[] sarray2 = CPsarray;
-            FillComboboxData(styledata, cmbTrayCovers, sarray2);
+            FillComboboxData(styledata, cmbTrayCovers, CPsarray);
 
             SPsarray = new ObjectData[objdata.Count];
             objdata.CopyTo(SPsarray, 0);
-            ObjectData[] sarray3 = SPsarray;
-            FillComboboxData(objdata, cmbSupports, sarray3);
+            FillComboboxData(objdata, cmbSupports, SPsarray);
 
             PPsarray = new ObjectData[objdata.Count];
             objdata.CopyTo(PPsarray, 0);
-            ObjectData[] sarray4 = PPsarray;
-            FillComboboxData(objdata, cmbTrayPartitions, sarray4);
+            FillComboboxData(objdata, cmbTrayPartitions, PPsarray);
 
             AF5sarray = new ObjectData[styledata.Count];
             styledata.CopyTo(AF5sarray, 0);
-            ObjectData[] sarray5 = AF5sarray;
-            FillComboboxData(objdata, cmbAssemblyF5, sarray5);
+            FillComboboxData(objdata, cmbAssemblyF5, AF5sarray);
 
         }
         private void lblSupports_Click(object sender, EventArgs e)

@@ -24,8 +24,7 @@ namespace gardano
         {
             CableTrayObject[] trays = new CableTrayObject[data.Count];
             data.CopyTo(trays);
-            CableTrayObject[] values = trays; 
-            lboxData.DataSource = values;
+            lboxData.DataSource = trays;
 
         }
 
