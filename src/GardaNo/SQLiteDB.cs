@@ -17,7 +17,7 @@ namespace gardano
             }            
             set
             {
-                FDBName = value; ;
+                FDBName = value;
             }
         }
         public SQLiteConnection Connection
