@@ -5,7 +5,6 @@ using System.Data.SQLite;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Globalization;
-using System.Linq;
 
 namespace gardano
 {
