@@ -19,7 +19,9 @@ namespace gardano
             var app = new Renga.Application();
             var project = (Renga.Project)app.Project;
             var plugin = new CableTraysPlugin();
-            plugin.Initialize(Path.GetDirectoryName(typeof(CableTraysPlugin).Assembly.Location));
+            // Как Renga: расширение, которое не запустилось, не загружается
+            if (!plugin.Initialize(Path.GetDirectoryName(typeof(CableTraysPlugin).Assembly.Location)))
+                return 1;
             Console.WriteLine("Команды: list, run <номер>, select [id ...], show <id>, props, quit");
 
             string line;

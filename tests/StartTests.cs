@@ -37,7 +37,8 @@ namespace gardano
             try
             {
                 Harness.Answer(form => form.DialogResult = DialogResult.OK);
-                var output = Harness.Console(() => Harness.Start());
+                Renga.Application.Open(Path.Combine(Harness.Folder, "model.txt"));
+                var output = Harness.Console(() => Assert.False(new CableTraysPlugin().Initialize(Harness.Folder)));
                 Assert.Contains("[MessageIcon_Warning] Ошибка: Не удалось подключиться к базе даных!", output);
             }
             finally

@@ -61,7 +61,11 @@ namespace gardano
             {
                 cabletrays = new CableTrays(curDB.Connection, new Renga.Application());                
             }
-            else ui.ShowMessageBox(Renga.MessageIcon.MessageIcon_Warning, "Ошибка", "Не удалось подключиться к базе даных!");
+            else
+            {
+                ui.ShowMessageBox(Renga.MessageIcon.MessageIcon_Warning, "Ошибка", "Не удалось подключиться к базе даных!");
+                return false;
+            }
             return true;
         }
 
@@ -74,6 +78,7 @@ namespace gardano
         public void Stop()
         {
             curDB.Disconnect();
+            m_selectionEventSource.Dispose();
 
             foreach (Renga.ActionEventSource eventSource in m_eventSources)
                 eventSource.Dispose();
@@ -176,6 +181,7 @@ namespace gardano
             Renga.IImage icon = ui.CreateImage();
 
             m_OpenCoverSource = new Renga.ActionEventSource(action);
+            m_eventSources.Add(m_OpenCoverSource);
             var iconPath = System.IO.Path.GetDirectoryName(new System.Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath) + @"\coveropen.png";
 
             icon.LoadFromFile(iconPath);
@@ -205,6 +211,7 @@ namespace gardano
             Renga.IImage icon = ui.CreateImage();
 
             m_CloseCoverSource = new Renga.ActionEventSource(action);
+            m_eventSources.Add(m_CloseCoverSource);
             var iconPath = System.IO.Path.GetDirectoryName(new System.Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath) + @"\coverclose.png";
 
             icon.LoadFromFile(iconPath);

@@ -164,13 +164,25 @@ namespace Renga
         }
     }
 
-    public class SelectionEventSource
+    public class SelectionEventSource : IDisposable
     {
+        private Selection selection;
+
         public SelectionEventSource(ISelection selection)
         {
-            ((Selection)selection).Changed += (s, e) => ModelSelectionChanged?.Invoke(this, EventArgs.Empty);
+            this.selection = (Selection)selection;
+            this.selection.Changed += OnChanged;
         }
 
         public event EventHandler ModelSelectionChanged;
+
+        private void OnChanged(object sender, EventArgs e) { ModelSelectionChanged?.Invoke(this, EventArgs.Empty); }
+
+        public void Dispose()
+        {
+            if (selection != null)
+                selection.Changed -= OnChanged;
+            selection = null;
+        }
     }
 }
