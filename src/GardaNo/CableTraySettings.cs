@@ -87,9 +87,9 @@ namespace gardano
             try
             {
                 string query = "Select [Value] from TbSettings where Name = @name";
-                var cmd = new SQLiteCommand(query, Connection);
+                using var cmd = new SQLiteCommand(query, Connection);
                 cmd.Parameters.AddWithValue("@name", paramName ?? "");
-                var reader = cmd.ExecuteReader();
+                using var reader = cmd.ExecuteReader();
                 if (reader.HasRows)
                 {
                     while (reader.Read())
@@ -113,9 +113,9 @@ namespace gardano
             try
             {
                 string query = "Select Count(Name) from TbSettings where Name = @name";
-                var cmd = new SQLiteCommand(query, Connection);
+                using var cmd = new SQLiteCommand(query, Connection);
                 cmd.Parameters.AddWithValue("@name", paramName ?? "");
-                var reader = cmd.ExecuteReader();
+                using var reader = cmd.ExecuteReader();
                 if (reader.HasRows)
                 {
                     while (reader.Read())
@@ -138,14 +138,14 @@ namespace gardano
 
             if (!HasKeyparameterInDB(parname))
             {
-                var cmd = new SQLiteCommand("INSERT INTO TbSettings(Name,Value) VALUES(@name,@value)", Connection);
+                using var cmd = new SQLiteCommand("INSERT INTO TbSettings(Name,Value) VALUES(@name,@value)", Connection);
                 cmd.Parameters.AddWithValue("@name", parname ?? "");
                 cmd.Parameters.AddWithValue("@value", parvalue ?? "");
                 cmd.ExecuteNonQuery();
             }
             else
             {
-                var cmd = new SQLiteCommand("UPDATE TbSettings SET Value = @value WHERE Name = @name", Connection);
+                using var cmd = new SQLiteCommand("UPDATE TbSettings SET Value = @value WHERE Name = @name", Connection);
                 cmd.Parameters.AddWithValue("@value", parvalue ?? "");
                 cmd.Parameters.AddWithValue("@name", parname ?? "");
                 cmd.ExecuteNonQuery();
@@ -156,7 +156,7 @@ namespace gardano
         public void EditParameters()
         {
 
-            FormCTPSettings frm = new FormCTPSettings();
+            using FormCTPSettings frm = new FormCTPSettings();
             frm.FillComboboxes(Parent.LoadEquipmentStyleProperties(), Parent.LoadObjectPropertiesS("{5D2F3734-5A49-4504-90B1-0676F0F25DA7}"));
             frm.KeyPropertyIdS = KeyPropertyIdS;
             frm.CoversPropertyIdS = CoversPropertyIdS;

@@ -209,10 +209,10 @@ namespace gardano
         private long GetCountCovers(string traycode, string covercode)
         {
             long CountCovers=1; // по умолчанию стоит значение, которое нельзя использовать, но будем это иметь в виду в отчете
-            var cmd = new SQLiteCommand("Select QUANTITY From TbCableTrayCovers tbCTC Where tbCTC.TRAYCODE = @traycode AND tbCTC.COVERCODE = @covercode", Connection);
+            using var cmd = new SQLiteCommand("Select QUANTITY From TbCableTrayCovers tbCTC Where tbCTC.TRAYCODE = @traycode AND tbCTC.COVERCODE = @covercode", Connection);
             cmd.Parameters.AddWithValue("@traycode", traycode ?? "");
             cmd.Parameters.AddWithValue("@covercode", covercode ?? "");
-            var reader = cmd.ExecuteReader();
+            using var reader = cmd.ExecuteReader();
             // Проверяем 
             if (reader.HasRows)
             {
@@ -230,9 +230,9 @@ namespace gardano
         {
             string partitionCode = "";
             long partitionCount = 1; // по умолчанию стоит значение, которое нельзя использовать, но будем это иметь в виду в отчете
-            var cmd = new SQLiteCommand("Select PARTITIONCODE, QUANTITY From TbCableTrayPartitions tbCTC Where tbCTC.TRAYCODE = @traycode", Connection);
+            using var cmd = new SQLiteCommand("Select PARTITIONCODE, QUANTITY From TbCableTrayPartitions tbCTC Where tbCTC.TRAYCODE = @traycode", Connection);
             cmd.Parameters.AddWithValue("@traycode", traycode ?? "");
-            var reader = cmd.ExecuteReader();
+            using var reader = cmd.ExecuteReader();
             // Проверяем 
             if (reader.HasRows)
             {
@@ -639,8 +639,8 @@ namespace gardano
             try
             {
                 //берём данные из локальной базы
-                var cmd = new SQLiteCommand("Select * from TbPropertyFormula", Connection);
-                var reader = cmd.ExecuteReader();
+                using var cmd = new SQLiteCommand("Select * from TbPropertyFormula", Connection);
+                using var reader = cmd.ExecuteReader();
                 // Проверяем содержимое
                 if (reader.HasRows)
                 {
@@ -794,7 +794,7 @@ namespace gardano
         public void PrepareDataReport()
         {
             // Очистим список лотков в проекте
-            var cmdDel = new SQLiteCommand("DELETE FROM TbTraysInProject", Connection);
+            using var cmdDel = new SQLiteCommand("DELETE FROM TbTraysInProject", Connection);
             cmdDel.ExecuteNonQuery();
             GetData();
             // формируем список лотков, крышек и полок в любом случае
@@ -804,7 +804,7 @@ namespace gardano
             {
                 string MountingPitch = string.Format(CultureInfo.InvariantCulture, "{0:0.00}", Cabletraysdata[i].MountingPitch);
                 string CC = string.Format(CultureInfo.InvariantCulture, "{0:0.000}", Cabletraysdata[i].objCurrentCount);
-                var cmd = new SQLiteCommand(
+                using var cmd = new SQLiteCommand(
                     "INSERT INTO TbTraysInProject(CODE, MOUNTINGPITCH, QUANTITY, CURRENTQUANTITY,PROJECTGUID) VALUES(@code,"
                     + MountingPitch + ",1, " + CC + ", @projectguid)", Connection);
                 cmd.Parameters.AddWithValue("@code", Cabletraysdata[i].Code ?? "");
@@ -816,7 +816,7 @@ namespace gardano
             for (int i = 0; i < Coverstraysdata.Count; i++)
             {
                 string CC = string.Format(CultureInfo.InvariantCulture, "{0:0.000}", Coverstraysdata[i].objCurrentCount);
-                var cmd = new SQLiteCommand(
+                using var cmd = new SQLiteCommand(
                     "INSERT INTO TbTraysInProject(CODE,MOUNTINGPITCH,QUANTITY,CURRENTQUANTITY,PROJECTGUID) VALUES(@code,0," 
                     + Coverstraysdata[i].objCount.ToString()+","+ CC + ",@projectguid)", Connection);
                 cmd.Parameters.AddWithValue("@code", Coverstraysdata[i].Code ?? "");
@@ -828,7 +828,7 @@ namespace gardano
             for (int i = 0; i < Partitionsdata.Count; i++)
             {
                 string CC = string.Format(CultureInfo.InvariantCulture, "{0:0.000}", Partitionsdata[i].objCurrentCount);
-                var cmd = new SQLiteCommand(
+                using var cmd = new SQLiteCommand(
                     "INSERT INTO TbTraysInProject(CODE,MOUNTINGPITCH,QUANTITY,CURRENTQUANTITY,PROJECTGUID) VALUES(@code,0," 
                     + Partitionsdata[i].objCount.ToString() + "," + CC + ",@projectguid)", Connection);
                 cmd.Parameters.AddWithValue("@code", Partitionsdata[i].Code ?? "");
