@@ -620,6 +620,7 @@ namespace gardano
             }
             catch
             {
+                op.Rollback();
             }
         }
 
@@ -691,7 +692,11 @@ namespace gardano
                     }
                 }
             }
-            catch { }
+            catch (Exception ex)
+            {
+                MessageBox.Show("Ошибка добавления свойств:" + ex.Message);
+                throw;
+            }
         }
 
         // Выгружает данные из проекта в Базу данных

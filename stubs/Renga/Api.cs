@@ -85,6 +85,7 @@ namespace Renga
     {
         void Start();
         void Apply();
+        void Rollback();
     }
 
     public interface IModel

@@ -127,9 +127,10 @@ namespace Renga
 
     public class Operation : IOperation
     {
-        // Правки заменитель вносит сразу: отмены нет
+        // Правки заменитель вносит сразу: отмены нет, Rollback их не возвращает
         public void Start() { }
         public void Apply() { }
+        public void Rollback() { }
     }
 
     public class Model : IModel, IModelObjectCollection
