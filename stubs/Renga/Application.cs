@@ -166,7 +166,7 @@ namespace Renga
 
     public class SelectionEventSource : IDisposable
     {
-        private Selection selection;
+        private readonly Selection selection;
 
         public SelectionEventSource(ISelection selection)
         {
@@ -180,9 +180,7 @@ namespace Renga
 
         public void Dispose()
         {
-            if (selection != null)
-                selection.Changed -= OnChanged;
-            selection = null;
+            selection.Changed -= OnChanged;
         }
     }
 }
